@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BikeAnimation : MonoBehaviour
+{
+    public static bool isCrashed;
+}
