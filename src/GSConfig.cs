@@ -29,6 +29,8 @@ public class GSConfig : MonoBehaviour {
 	//	==================  added for google play services
 	void Awake(){
 		obj = this;
+		GPGManager.authenticationSucceededEvent += authenticationSucceededEvent;
+		GPGManager.authenticationFailedEvent += HandleAuthenticationFailedEvent;
 	}
 	void Start ()
 	{
@@ -52,10 +54,14 @@ public class GSConfig : MonoBehaviour {
 	{}
 
 	void OnDisable(){
+		GPGManager.authenticationSucceededEvent -= authenticationSucceededEvent;
+		GPGManager.authenticationFailedEvent -= HandleAuthenticationFailedEvent;
 	}
 	void authenticationSucceededEvent( string param )
 	{
 		isSignG = true;
+		if(GameConfigs2015.ShowAchievementsOnSignIn) ShowAchievements();
+		if(GameConfigs2015.ShowLeaderBoardsOnSignIn) ShowLeaderBoard();
 	}
 	    
 	void HandleAuthenticationFailedEvent( string param )
@@ -104,7 +110,7 @@ public class GSConfig : MonoBehaviour {
 	public static void ShowAchievements()
 	{
 		// When not signed in, the request is recorded in GameConfigs2015 and sign-in starts
-		// instead; the flag is cleared when shown directly.
+		// instead, which shows it on success; the flag is cleared when shown.
 		if(PlayGameServices.isSignedIn())
 		{
 			GameConfigs2015.ShowAchievementsOnSignIn = false;

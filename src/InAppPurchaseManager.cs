@@ -55,6 +55,7 @@ public class InAppPurchaseManager : MonoBehaviour
         PlayerPrefs.SetInt("UnlockBikes2", 1);
         PlayerPrefs.SetInt("UnlockBikes3", 1);
         PlayerPrefs.SetInt("UnlockBikes4", 1);
+        PlayerPrefs.SetInt("UnlockBikes", 5);
       }
       if (purchase.productId == "com.daldalor.bikeracingmoto.unlockalllevels")
       {
@@ -63,6 +64,7 @@ public class InAppPurchaseManager : MonoBehaviour
         PlayerPrefs.SetInt("UnlockBikes2", 1);
         PlayerPrefs.SetInt("UnlockBikes3", 1);
         PlayerPrefs.SetInt("UnlockBikes4", 1);
+        PlayerPrefs.SetInt("UnlockBikes", 5);
         PlayerPrefs.SetInt("UnlockLevels", 10);
       }
 
@@ -123,6 +125,7 @@ public class InAppPurchaseManager : MonoBehaviour
         PlayerPrefs.SetInt("UnlockBikes2", 1);
         PlayerPrefs.SetInt("UnlockBikes3", 1);
         PlayerPrefs.SetInt("UnlockBikes4", 1);
+        PlayerPrefs.SetInt("UnlockBikes", 5);
       }
       else if (purchase.productId == allSkus[2])
       {
@@ -131,6 +134,7 @@ public class InAppPurchaseManager : MonoBehaviour
         PlayerPrefs.SetInt("UnlockBikes2", 1);
         PlayerPrefs.SetInt("UnlockBikes3", 1);
         PlayerPrefs.SetInt("UnlockBikes4", 1);
+        PlayerPrefs.SetInt("UnlockBikes", 5);
         PlayerPrefs.SetInt("UnlockLevels", 10);
       }
       else if (purchase.productId == allSkus[3])

@@ -36,6 +36,7 @@ public class Loading : MonoBehaviour
         Load.pixelInset = new Rect(0f, 0f, 250 * (Perc / 100), 15);
         if (Perc >= 100)
         {
+            LevelComplete.new_total_Coins = PlayerPrefs.GetInt("Total_Coins");
 			Application.LoadLevel (levelName);
         }
     }
