@@ -50,6 +50,8 @@ namespace UnityEngine
         {
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
+            // A level asked for in the last frame loads after that frame was drawn.
+            if (levelToLoad != null) LoadNow();
             List<Action> actions = nextFrame;
             nextFrame = new List<Action>();
             foreach (Action action in actions) action();
@@ -81,7 +83,6 @@ namespace UnityEngine
                 destroys.Remove(destroy);
                 DestroyNow(destroy.Key);
             }
-            if (levelToLoad != null) LoadNow();
             Input.mouseDown = false;
             Input.keysDown.Clear();
         }

@@ -35,7 +35,7 @@ namespace UnityEngine
         // There is no browser: the last URL opened is kept.
         public static string openedURL { get; private set; }
 
-        // Loads at the end of the frame.
+        // Loads when this frame is over, before the next frame's updates.
         public static void LoadLevel(string name) { EngineLoop.levelToLoad = name; }
 
         public static void OpenURL(string url)
