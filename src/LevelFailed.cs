@@ -90,7 +90,9 @@ public class LevelFailed : MonoBehaviour
                 AudioListener.volume = 1;
                 BikeAnimation.isCrashed = false;
                 Time.timeScale = 1;
-                // Reloads the level whose name was last stored in Loading.levelName.
+                // Reloads the level whose name was last stored in Loading.levelName, counting
+                // coins again from the saved total, as Loading does.
+                LevelComplete.new_total_Coins = PlayerPrefs.GetInt("Total_Coins");
                 Application.LoadLevel(Loading.levelName);
                 BikeControl1.lights = false;
             }

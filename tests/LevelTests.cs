@@ -152,12 +152,14 @@ public class LevelTests : GameTest
 
         Loading.levelName = "Level_4";
         Time.timeScale = 0f;
+        LevelComplete.new_total_Coins = 400;
         screen = Build<LevelFailed>();
         Frames(1);
         Click(screen.retry);
         Frames(1);
         Assert.Equal("Level_4", Application.loadedLevelName);
         Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(300, LevelComplete.new_total_Coins);
     }
 
     [Fact]
