@@ -23,14 +23,14 @@ public class InAppPurchaseManager : MonoBehaviour
         string key = "your public key from the Android developer portal here";
         key = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
         GoogleIAB.init(key);
-        GoogleIABManager.billingSupportedEvent += new System.Action(this.billingSupportedEvent);
-        GoogleIABManager.billingNotSupportedEvent += new System.Action<string>(this.billingNotSupportedEvent);
-        GoogleIABManager.purchaseSucceededEvent += new System.Action<GooglePurchase>(this.purchaseSucceededEvent);
-        GoogleIABManager.purchaseFailedEvent += new System.Action<string, int>(this.purchaseFailedEvent);
-        GoogleIABManager.queryInventorySucceededEvent += new System.Action<List<GooglePurchase>, List<GoogleSkuInfo>>(this.queryInventorySucceededEvent);
-        GoogleIABManager.queryInventoryFailedEvent += new System.Action<string>(this.queryInventoryFailedEvent);
-        GoogleIABManager.consumePurchaseSucceededEvent += new System.Action<GooglePurchase>(this.consumePurchaseSucceededEvent);
-        GoogleIABManager.consumePurchaseFailedEvent += new System.Action<string>(this.consumePurchaseFailedEvent);
+        GoogleIABManager.billingSupportedEvent += this.billingSupportedEvent;
+        GoogleIABManager.billingNotSupportedEvent += this.billingNotSupportedEvent;
+        GoogleIABManager.purchaseSucceededEvent += this.purchaseSucceededEvent;
+        GoogleIABManager.purchaseFailedEvent += this.purchaseFailedEvent;
+        GoogleIABManager.queryInventorySucceededEvent += this.queryInventorySucceededEvent;
+        GoogleIABManager.queryInventoryFailedEvent += this.queryInventoryFailedEvent;
+        GoogleIABManager.consumePurchaseSucceededEvent += this.consumePurchaseSucceededEvent;
+        GoogleIABManager.consumePurchaseFailedEvent += this.consumePurchaseFailedEvent;
         Invoke("initQueryInventory", 5.0f);
     }
 
@@ -39,13 +39,13 @@ public class InAppPurchaseManager : MonoBehaviour
         GoogleIAB.queryInventory(allSkus);
     }
 
-    private void billingSupportedEvent() => Debug.Log((object) "Renlatia billingSupportedEvent");
+    private void billingSupportedEvent() => Debug.Log("Renlatia billingSupportedEvent");
 
-    private void billingNotSupportedEvent(string error) => Debug.Log((object) ("Renlatia billingNotSupportedEvent: " + error));
+    private void billingNotSupportedEvent(string error) => Debug.Log("Renlatia billingNotSupportedEvent: " + error);
 
     private void purchaseSucceededEvent(GooglePurchase purchase)
     {
-      Debug.Log((object)("Renlatia purchased Item=" + purchase.productId));
+      Debug.Log("Renlatia purchased Item=" + purchase.productId);
       if (purchase.productId == "com.daldalor.bikeracingmoto.noads")
         PlayerPrefs.SetString(gameConfigs.NoAdsDone, "true");
       if (purchase.productId == "com.daldalor.bikeracingmoto.unlockallbikes")
@@ -70,18 +70,15 @@ public class InAppPurchaseManager : MonoBehaviour
 
       if (purchase.productId == "com.daldalor.bikeracingmoto.5kcoins")
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 5000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 5000);
       }
       if (purchase.productId == "com.daldalor.bikeracingmoto.15kcoins")
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 15000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 15000);
       }
       if (purchase.productId == "com.daldalor.bikeracingmoto.30kcoins")
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 30000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 30000);
       }
       else
         GoogleIAB.consumeProduct(purchase.productId);
@@ -89,7 +86,7 @@ public class InAppPurchaseManager : MonoBehaviour
 
     private void purchaseFailedEvent(string error, int response)
     {
-      Debug.Log((object)("purchaseFailedEvent: " + error + ", response: " + (object)response));
+      Debug.Log("purchaseFailedEvent: " + error + ", response: " + response);
       GoogleIAB.queryInventory(allSkus);
     }
 
@@ -102,13 +99,13 @@ public class InAppPurchaseManager : MonoBehaviour
       storeProducts = skus;
       foreach (GooglePurchase purchase in purchases)
       {
-        Debug.Log((object) ("Renlatia found owned Item Warning..###" + purchase.productId));
+        Debug.Log("Renlatia found owned Item Warning..###" + purchase.productId);
         GoogleIAB.consumeProduct(purchase.productId);
       }
       foreach (GoogleSkuInfo sku in skus)
       {
         PlayerPrefs.SetString(sku.productId, sku.price);
-        Debug.Log((object) ("-- Found items prices " + PlayerPrefs.GetString(sku.productId) + " " + sku.productId));
+        Debug.Log("-- Found items prices " + PlayerPrefs.GetString(sku.productId) + " " + sku.productId);
       }
     }
 
@@ -139,20 +136,17 @@ public class InAppPurchaseManager : MonoBehaviour
       }
       else if (purchase.productId == allSkus[3])
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 5000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 5000);
       }
       else if (purchase.productId == allSkus[4])
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 15000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 15000);
       }
       else if (purchase.productId == allSkus[5])
       {
-        int num = PlayerPrefs.GetInt("Total_Coins");
-        PlayerPrefs.SetInt("Total_Coins", num + 30000);
+        PlayerPrefs.SetInt("Total_Coins", PlayerPrefs.GetInt("Total_Coins") + 30000);
       }
     }
 
-    private void consumePurchaseFailedEvent(string error) => Debug.Log((object) ("consumePurchaseFailedEvent: " + error));
+    private void consumePurchaseFailedEvent(string error) => Debug.Log("consumePurchaseFailedEvent: " + error);
 }
