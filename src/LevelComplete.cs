@@ -108,9 +108,9 @@ public class LevelComplete : MonoBehaviour
         totalScore.guiText.text = string.Empty + new_Total_Score;
         Invoke("TweenLevelComplete", 0.2f);
         Invoke("ShowAd", 1.2f);
-        Invoke("Test1", 1.0f);
+        Invoke("CheckAchievements", 1.0f);
     }
-    void Test1()
+    void CheckAchievements()
     {
         GSConfig.checkAchievments();
     }
