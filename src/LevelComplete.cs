@@ -1,7 +1,5 @@
-using System;
 using Prime31;
 using UnityEngine;
-using Random = UnityEngine.Random;
 
 public class LevelComplete : MonoBehaviour
 {
