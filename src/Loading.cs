@@ -14,7 +14,7 @@ public class Loading : MonoBehaviour
 
     void Start()
     {
-        GuiTextureSizer(loading, 1280f, 800f);
+        GuiTextureSizer(loading, buildTexPageWidth, buildTexPageHeight);
         // Invoke with a 0 delay runs fill on a later frame.
         Invoke("fill", 0);
         Perc = 0;
